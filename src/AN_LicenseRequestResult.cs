@@ -1,0 +1,18 @@
+/// <summary>
+/// RequestResult result
+/// </summary>
+public enum AN_LicenseRequestResult {
+	/// <summary>
+	/// Explicit values 0 to 9: three RESULT_ outcomes, then ERROR_ conditions from 3 up.
+	/// </summary>
+	RESULT_LICENSED = 0x00000000,
+	RESULT_RETRY = 0x00000001,
+	RESULT_NOT_LICENSED = 0x00000002,
+	ERROR_CHECK_IN_PROGRESS = 0x00000003,
+	ERROR_INVALID_PACKAGE_NAME = 0x00000004,
+	ERROR_INVALID_PUBLIC_KEY = 0x00000005,
+	ERROR_MISSING_PERMISSION = 0x00000006,
+	ERROR_NON_MATCHING_UID = 0x00000007,
+	ERROR_NOT_MARKET_MANAGED = 0x00000008,
+	ERROR_UNKNOWN = 0x00000009
+}

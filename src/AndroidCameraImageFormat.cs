@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+public enum AndroidCameraImageFormat {
+	JPG = 0,
+	PNG = 1
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+
+public enum GP_QuestSortOrder {
+	SORT_ORDER_RECENTLY_UPDATED_FIRST = 0,
+	SORT_ORDER_ENDING_SOON_FIRST = 1
+}
+
+public enum GP_QuestState {
+	/// <summary>
+	/// Starts at 1, so the default value of this enum is no named state.
+	/// </summary>
+	STATE_UPCOMING = 1,
+	STATE_OPEN = 2,
+	STATE_ACCEPTED = 3,
+	STATE_COMPLETED = 4,
+	STATE_EXPIRED = 5,
+	STATE_FAILED = 6
+}
+
+public enum GP_AppStateStatusCodes {
+	STATUS_OK = 0,
+	STATUS_INTERNAL_ERROR = 1,
+	STATUS_CLIENT_RECONNECT_REQUIRED = 2,
+	STATUS_NETWORK_ERROR_STALE_DATA = 3,
+	STATUS_NETWORK_ERROR_NO_DATA = 4,
+	STATUS_NETWORK_ERROR_OPERATION_DEFERRED = 5,
+	STATUS_NETWORK_ERROR_OPERATION_FAILED = 6,
+	STATUS_DEVELOPER_ERROR = 7,
+	STATUS_INTERRUPTED = 14,
+	STATUS_TIMEOUT = 15,
+	/// <summary>
+	/// Write errors start at 2000, set apart from the general status codes.
+	/// </summary>
+	STATUS_WRITE_OUT_OF_DATE_VERSION = 2000,
+	STATUS_WRITE_SIZE_EXCEEDED = 2001,
+	STATUS_STATE_KEY_NOT_FOUND = 2002,
+	STATUS_STATE_KEY_LIMIT_EXCEEDED = 2003
+}
