@@ -50,7 +50,6 @@ public class GameDataManager {
 		isRated = false;
 		if (PlayerPrefs.HasKey("is_rated")) 
 		{ isRated = bool.Parse(PlayerPrefs.GetString("is_rated")); }
-		isRated = true;
 		return isRated;
 	}
 	public void SetIsRated(){

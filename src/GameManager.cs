@@ -952,7 +952,7 @@ private bool isCharUnavailable;
 					if (ScrollBarManager.scrollValue > 0.97f && !isScrollColorChanged) {
 
 						//change the color theme for scrollbar
-						string cKey = "_Gre";
+						string cKey = "_Gr";
 				
 						ColorTheme _c = saveData.GetColorTheme ();
 				

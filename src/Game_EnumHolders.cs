@@ -21,3 +21,11 @@ public enum ColorTheme : byte
 	Black = 4,
 	White = 5
 }
+
+public enum StoreType
+{
+	Google,
+	Amazon,
+	Nook,
+	SlideMe
+}
