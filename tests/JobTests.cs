@@ -234,14 +234,7 @@ public class JobTests {
 		Assert.False (game.RateNowObj.activeSelf);
 		Assert.Equal ("True", PlayerPrefs.GetString ("is_rated"));
 
-		Play.Start ();
-		game = Play.Game;
-		bool shown = false;
-		Play.Until (() => {
-			shown |= game.RateNowObj.activeSelf;
-			return !game.OverlayLoading.activeSelf;
-		});
-		Assert.False (shown);
+		Assert.False (Play.ShowsOnResume (g => g.RateNowObj));
 	}
 
 	[Fact]
@@ -263,14 +256,7 @@ public class JobTests {
 		Assert.Equal ("True", PlayerPrefs.GetString ("full_game"));
 		Assert.True (Play.Tap ("opt_1"));
 
-		Play.Start ();
-		game = Play.Game;
-		bool shown = false;
-		Play.Until (() => {
-			shown |= game.UnlockScrObj.activeSelf;
-			return !game.OverlayLoading.activeSelf;
-		});
-		Assert.False (shown);
+		Assert.False (Play.ShowsOnResume (g => g.UnlockScrObj));
 	}
 
 	[Fact]

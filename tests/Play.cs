@@ -51,6 +51,21 @@ static class Play {
 		Frames (2);
 	}
 
+	/// <summary>
+	/// Quits, starts again with the same save and lets the replay run; answers whether that screen
+	/// showed meanwhile.
+	/// </summary>
+	public static bool ShowsOnResume (Func<GameManager, GameObject> screen) {
+		Start ();
+		GameManager game = Game;
+		bool shown = false;
+		Until (() => {
+			shown |= screen (game).activeSelf;
+			return !game.OverlayLoading.activeSelf;
+		});
+		return shown;
+	}
+
 	public static void Frames (int count) {
 		for (int i = 0; i < count; i++)
 			Engine.Frame (0.1f);
