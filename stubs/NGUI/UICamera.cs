@@ -36,7 +36,7 @@ public static class UICamera {
 			root = root.parent;
 		int own = IsBlocker (root.gameObject) ? Engine.objects.IndexOf (root.gameObject) : -1;
 		for (int i = own + 1; i < Engine.objects.Count; i++)
-			if (IsBlocker (Engine.objects[i]) && Engine.objects[i] != root.gameObject)
+			if (IsBlocker (Engine.objects[i]))
 				return true;
 		return false;
 	}
