@@ -1438,8 +1438,8 @@ void stopWaitCoroutine()
 void loadWaitTimeLeft(bool nextTurnIsSet)
 {
 		// Ends replay and, half a second later, hands control back to the player. If the stored
-		// wait has already run out, the wait finishes after two seconds. Otherwise the polling in
-		// CheckGameCondition is not restarted here.
+		// wait has already run out, the wait finishes after two seconds. Otherwise CheckGameCondition
+		// polls the saved time again, as in live play, and ends the wait once it has passed.
 		Invoke ("changeOffGameValue", 0.5f);
 		isLoadingOption = false;
 
@@ -1456,6 +1456,8 @@ void loadWaitTimeLeft(bool nextTurnIsSet)
 	}else
 	{
 		Debug.Log ("you have to wait");
+		doExceptionWaitTime = nextTurnIsSet;
+		StartCoroutine (CheckGameCondition ());
 	}
 }
 	

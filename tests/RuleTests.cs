@@ -81,7 +81,7 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void ResumedWaitStillRunningHoldsTheStoryUntilItsTimeHasPassed () {
+	public void ResumedWaitStillRunningHoldsTheStoryThenGoesOnInThatRunOnceItsTimeHasPassed () {
 		Play.NewGame ();
 		Play.Choose ("opt_1", "opt_1");
 		Play.Until (() => Play.Game.FaceAway.activeSelf);
@@ -95,10 +95,22 @@ public class RuleTests {
 		Assert.Equal (0, PlayerPrefs.GetInt ("wait_c"));
 
 		Play.PassWait ();
-		Play.Start ();
-		game = Play.Game;
 		Play.Until (() => Play.Texts ().Contains ("From now on, my health bar and location status will appear at the top of your screen."));
 		Assert.False (game.FaceAway.activeSelf);
 		Assert.Equal (1, PlayerPrefs.GetInt ("wait_c"));
+
+		// The two-argument wait ends on the turn it names, also after a start again.
+		Play.Choose ("opt_1", "opt_2");
+		Play.Purchase ();
+		Play.Choose ("opt_1");
+		Play.Until (() => Play.Game.FaceAway.activeSelf);
+		Play.Start ();
+		game = Play.Game;
+		Play.Until (() => !game.OverlayLoading.activeSelf);
+		Play.Seconds (5f);
+		Assert.Equal ("Andrea is occupied.\nAndrea will get in touch with you via a notification.", Play.LastText ());
+		Play.PassWait ();
+		Play.Until (() => Play.LastText ().StartsWith ("Hey…there are a bunch of dead bodies"));
+		Assert.Equal (16, PlayerPrefs.GetInt ("game_pro"));
 	}
 }
