@@ -22,6 +22,10 @@ public class FloorManager : MonoBehaviour
         BrarevelEvents.OnFloorChange += BrarevelEvents_OnFloorChange;
     }
 
+    private void OnDestroy() {
+        BrarevelEvents.OnFloorChange -= BrarevelEvents_OnFloorChange;
+    }
+
     void Start() {
         StartCoroutine(SetFloorText());
     }
@@ -56,8 +60,7 @@ public class FloorManager : MonoBehaviour
 
     void BrarevelEvents_OnFloorChange(int _item)
     {
-        // The handler stays subscribed after destruction, so Unity's null check skips destroyed
-        // instances.
+        // The handler is removed at destruction; Unity's null check also skips destroyed instances.
         if (this != null) {
             changeFloorStatus(_item); 
         }

@@ -160,11 +160,12 @@ public class GameDataManager {
 		
 		// Example: a 300 s wait with 120 s passed leaves 00:03:00, so the result is 180. Once the
 		// wait is over, the span and the result are negative.
+		int day = (waitTime - timepassed).Days;
 		int hr = (waitTime - timepassed).Hours;
 		int min = (waitTime - timepassed).Minutes;
 		int sec = (waitTime - timepassed).Seconds;
 
-		secondLeft = sec + min * 60 + hr * 60 * 60;
+		secondLeft = sec + min * 60 + hr * 60 * 60 + day * 24 * 60 * 60;
 		Debug.Log("timeToWait" + (waitTime - timepassed));
 		Debug.Log("timeToWait to Sec" + secondLeft);
 		return secondLeft;

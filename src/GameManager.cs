@@ -100,7 +100,7 @@ public class GameManager : MonoBehaviour {
 	private int strArrLength;
 	private int strCurNum;
 	private string[] tempStrArr;
-	private List<GameObject> MessageFabsList;
+	private List<GameObject> MessageFabsList = new List<GameObject> ();
 	private string comIsBusyMessage = "is occupied.\nAndrea will get in touch with you via a notification.";
 
 private bool isCharUnavailable;
@@ -491,7 +491,8 @@ private bool isCharUnavailable;
 			IsChangingTheme = true;
 			StartCoroutine (ChangeColorTheme (saveData.GetColorTheme ()));
 		}
-		if (!IsChangingTheme) {
+		// The theme branch has just set the flag, so the saved font size is applied along with it.
+		if (IsChangingTheme) {
 			bool font_b = saveData.GetFontBig ();
 			StartCoroutine (ChangeFontSize (font_b));
 		}
@@ -1040,6 +1041,11 @@ private bool isCharUnavailable;
 	}
 	void OnDisable(){
 		BrarevelEvents.OnMessageTypeFXFin -= BrarevelEvents_OnMessageTypeFXFin;
+	}
+	void OnDestroy(){
+		BrarevelEvents.OnChangeColorTheme -= BrarevelEvents_OnChangeColorTheme;
+		BrarevelEvents.OnFontSizeSetToBig -= BrarevelEvents_OnFontSizeSetToBig;
+		BrarevelEvents.OnUlockFullGame -= BrarevelEvents_OnUlockFullGame;
 	}
 	void init_vars()
 	{

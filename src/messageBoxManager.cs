@@ -35,8 +35,8 @@ public class messageBoxManager : MonoBehaviour {
 			
 			if (_typeFX){
 				_typeFX.enabled = false;
-				StartCoroutine(SendOutEvent());
 			}
+			StartCoroutine(SendOutEvent());
 			
 		}
 		

@@ -240,6 +240,10 @@ public class JobTests {
 	[Fact]
 	public void UnlockScreenBlocksTheStoryUntilTheFullGameIsPaid () {
 		Play.NewGame ();
+		// A reset reloads the scene first; the purchase must reach only the new scene's manager.
+		Play.Choose ("opt_1");
+		Assert.True (Play.Tap ("reset_btn"));
+		Play.Frames (3);
 		GameManager game = Play.Game;
 		Play.Choose ("opt_1", "opt_1", "opt_1", "opt_2");
 		Play.Story (() => game.UnlockScrObj.activeSelf && Play.AwaitingChoice ());
@@ -331,7 +335,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void FontButtonsResizeTheTextAndTheNextStartHighlightsTheChoice () {
+	public void FontButtonsResizeTheTextAndTheNextStartKeepsIt () {
 		Play.NewGame ();
 		Play.Choose ("opt_1");
 		Play.Story (Play.AwaitingChoice);
@@ -348,6 +352,7 @@ public class JobTests {
 		Assert.True (Play.Obj ("HighlightLarg").activeSelf);
 		Assert.False (Play.Obj ("HighlightReg").activeSelf);
 		Play.Until (() => !Play.Game.OverlayLoading.activeSelf);
+		Assert.Equal (32, Play.Rows[Play.Rows.Count - 1].GetComponentInChildren<UILabel> ().fontSize);
 		Assert.True (Play.Tap ("font_regular"));
 		Play.Frames (3);
 		Assert.Equal (24, Play.Rows[Play.Rows.Count - 1].GetComponentInChildren<UILabel> ().fontSize);

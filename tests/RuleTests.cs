@@ -1,4 +1,5 @@
-// The rules that the jobs rest on: the save rules of GameDataManager and the replay of waits.
+// The rules that the jobs rest on: the save rules of GameDataManager, the replay of waits and the
+// end of a message.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -112,5 +113,19 @@ public class RuleTests {
 		Play.PassWait ();
 		Play.Until (() => Play.LastText ().StartsWith ("Hey…there are a bunch of dead bodies"));
 		Assert.Equal (16, PlayerPrefs.GetInt ("game_pro"));
+	}
+
+	[Fact]
+	public void MessageWithoutTypingRaisesItsFinishEventAlsoWithNoTypewriterEffect () {
+		Engine.Reset ();
+		GameObject box = new GameObject ("message_label");
+		box.AddComponent<UILabel> ();
+		int finished = 0;
+		BrarevelEvents.BrarevelGame<bool> count = v => finished++;
+		BrarevelEvents.OnMessageTypeFXFin += count;
+		box.AddComponent<messageBoxManager> ().SetTextLabel ("Hello", false);
+		Play.Frames (1);
+		BrarevelEvents.OnMessageTypeFXFin -= count;
+		Assert.Equal (1, finished);
 	}
 }

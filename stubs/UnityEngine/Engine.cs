@@ -124,6 +124,10 @@ namespace UnityEngine {
 					foreach (Component c in go.components.ToArray ())
 						if (c is MonoBehaviour mb && mb.awoken && mb.enabled)
 							Call (mb, "OnDisable");
+			foreach (GameObject go in objects.ToArray ())
+				foreach (Component c in go.components.ToArray ())
+					if (c is MonoBehaviour mb && mb.awoken)
+						Call (mb, "OnDestroy");
 			foreach (GameObject go in objects)
 				go.destroyed = true;
 			objects.Clear ();

@@ -1,5 +1,6 @@
-// Stand-in for Unity's Object, GameObject, Component, Transform and Behaviour: the engine is not
-// rebuilt, this holds only what the game's scripts and the start in example/ call.
+// Stand-in for Unity's Object, GameObject, Component, Transform, Behaviour and
+// MissingReferenceException: the engine is not rebuilt, this holds only what the game's scripts
+// and the start in example/ call.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -98,8 +99,13 @@ namespace UnityEngine {
 				child.gameObject.Collect (found);
 		}
 
+		/// <summary>
+		/// Throws on a destroyed object, as in Unity.
+		/// </summary>
 		public void SetActive (bool value) {
-			if (destroyed || activeSelf == value)
+			if (destroyed)
+				throw new MissingReferenceException ("the GameObject " + name + " was destroyed and is still being used");
+			if (activeSelf == value)
 				return;
 			bool wasActive = activeInHierarchy;
 			activeSelf = value;
@@ -178,6 +184,11 @@ namespace UnityEngine {
 				if (this is MonoBehaviour mb && mb.awoken && gameObject.activeInHierarchy && !gameObject.destroyed)
 					Engine.Call (mb, value ? "OnEnable" : "OnDisable");
 			}
+		}
+	}
+
+	public class MissingReferenceException : System.Exception {
+		public MissingReferenceException (string message) : base (message) {
 		}
 	}
 }
