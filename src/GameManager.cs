@@ -1209,6 +1209,7 @@ private bool isCharUnavailable;
 			Debug.Log ("finishing wait "+ waitNumber);
 			isCharUnavailable = false;
 			StopCoroutine (CheckGameCondition ());
+			setChaToAway (false);
 			doNextAct ();
 		}
 	}

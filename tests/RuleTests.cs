@@ -100,7 +100,8 @@ public class RuleTests {
 		Assert.False (game.FaceAway.activeSelf);
 		Assert.Equal (1, PlayerPrefs.GetInt ("wait_c"));
 
-		// The two-argument wait ends on the turn it names, also after a start again.
+		// The two-argument wait ends on the turn it names with Andrea back online, also after a start
+		// again.
 		Play.Choose ("opt_1", "opt_2");
 		Play.Purchase ();
 		Play.Choose ("opt_1");
@@ -113,6 +114,7 @@ public class RuleTests {
 		Play.PassWait ();
 		Play.Until (() => Play.LastText ().StartsWith ("Hey…there are a bunch of dead bodies"));
 		Assert.Equal (16, PlayerPrefs.GetInt ("game_pro"));
+		Assert.False (game.FaceAway.activeSelf);
 	}
 
 	[Fact]
