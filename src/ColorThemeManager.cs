@@ -23,13 +23,13 @@ public class ColorThemeManager : MonoBehaviour{
                 EventDelegate _unityEventDelegate = new EventDelegate(this,"OnColorChange");
                 // NGUI calls OnColorChange by name, so the button's own name is passed as its
                 // single string argument and must match a branch there.
-                _unityEventDelegate.parameters[0].value = (string)_name;
+                _unityEventDelegate.parameters[0].value = _name;
                 // Set replaces the existing onClick list rather than appending, so calling setup
                 // again does not stack duplicate handlers.
                 EventDelegate.Set(uIEventTrigger.onClick,_unityEventDelegate);  
             } else if (_name=="font_regular" || _name == "font_larg"){
                 EventDelegate _unityEventDelegate = new EventDelegate(this,"OnFontChange");
-                _unityEventDelegate.parameters[0].value = (string)_name;
+                _unityEventDelegate.parameters[0].value = _name;
                 EventDelegate.Set(uIEventTrigger.onClick,_unityEventDelegate);  
             }
             

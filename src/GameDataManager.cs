@@ -103,7 +103,7 @@ public class GameDataManager {
 	/// </summary>
 	public void SetCurrentWait_DateTime(int secondToWait){
 		
-		PlayerPrefs.SetInt("wait_sec", (int)secondToWait);
+		PlayerPrefs.SetInt("wait_sec", secondToWait);
 		
 		DateTime dt = DateTime.Now;
 		PlayerPrefs.SetInt("last_year", dt.Year);
@@ -244,7 +244,7 @@ public class GameDataManager {
 	/// </summary>
 	public void SetHealth(int num){
 		if (num >= 0)
-			PlayerPrefs.SetInt ("health", (int)num);
+			PlayerPrefs.SetInt ("health", num);
 	}
 	public int GetHealth(){
 		health = 3;

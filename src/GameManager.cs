@@ -196,7 +196,7 @@ private bool isCharUnavailable;
 		setupColorsThemes ();
 		
 		// Keeps the screen awake so the short timed waits can finish without the device sleeping.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void BrarevelEvents_OnUlockFullGame (bool _item)
