@@ -225,12 +225,10 @@ public class GameDataManager {
 			string value = string.Empty;
 
 			if (PlayerPrefs.HasKey(_key)) {
-				int order = i;
-
 				value = PlayerPrefs.GetString(_key);
 
 				if (value.Length > 0)
-					ChoosenOptDict.Add(order, value);
+					ChoosenOptDict.Add(i, value);
 
 			}
 			else

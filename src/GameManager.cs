@@ -1432,8 +1432,7 @@ void OnLocalNotification(int min){
 		// matching the 20 messages.
 		notiNumber = Random.Range (0, notifiMessages.Length);
 		string notiMess = notifiMessages [notiNumber];
-		string header = notifiHeader;
-		NativeToolkit.ScheduleLocalNotification (header, notiMess, 1, min, "sound_notification" , true, "ic_notification", "ic_notification_large");
+		NativeToolkit.ScheduleLocalNotification (notifiHeader, notiMess, 1, min, "sound_notification" , true, "ic_notification", "ic_notification_large");
 }
 
 void stopWaitCoroutine()
@@ -1663,7 +1662,6 @@ void loadWaitTimeLeft(bool nextTurnIsSet)
 	
 	void createMessagesWithNoResult(string lastOpt, bool[] resultsValue, string[][] results)
 	{
-		string otionResultString = "not option";
 		bool optisPlayer = false;
 		//lastOpt - the string index value of what character is being used
 		strArrLength = 0;
