@@ -140,9 +140,9 @@ public class GameDataManager {
 
 		TimeSpan wait_time = new TimeSpan(0,0,0);
 		if (PlayerPrefs.HasKey("wait_sec")) {
-			int wait_min = PlayerPrefs.GetInt("wait_sec");
+			int wait_sec = PlayerPrefs.GetInt("wait_sec");
 			// The stored value is seconds: 90 gives 00:01:30.
-			wait_time = new TimeSpan(0, 0, wait_min);
+			wait_time = new TimeSpan(0, 0, wait_sec);
 		}
 		return wait_time;
 	}
