@@ -51,11 +51,12 @@ public class RuleTests {
 		Assert.True (save.GetMinutesPassed ());
 		save.SetCurrentWait_DateTime (60);
 		Assert.False (save.GetMinutesPassed ());
-		PlayerPrefs.SetInt ("last_minute", DateTime.Now.AddMinutes (-2).Minute);
-		PlayerPrefs.SetInt ("last_hour", DateTime.Now.AddMinutes (-2).Hour);
-		PlayerPrefs.SetInt ("last_day", DateTime.Now.AddMinutes (-2).Day);
-		PlayerPrefs.SetInt ("last_month", DateTime.Now.AddMinutes (-2).Month);
-		PlayerPrefs.SetInt ("last_year", DateTime.Now.AddMinutes (-2).Year);
+		DateTime started = DateTime.Now.AddMinutes (-2);
+		PlayerPrefs.SetInt ("last_minute", started.Minute);
+		PlayerPrefs.SetInt ("last_hour", started.Hour);
+		PlayerPrefs.SetInt ("last_day", started.Day);
+		PlayerPrefs.SetInt ("last_month", started.Month);
+		PlayerPrefs.SetInt ("last_year", started.Year);
 		Assert.True (save.GetMinutesPassed ());
 	}
 
